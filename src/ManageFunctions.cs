@@ -1201,9 +1201,6 @@ public class ManageFunctions : MonoBehaviour
         {
             Debug.Log(timerHoldingLevel17);
             timerHoldingLevel17 = timerHoldingLevel17 + Time.deltaTime;
-            // The button grows from 0.3 scale while it is held. The timer is clamped at 1.7 below,
-            // so the scale peaks at 2.0.
-            continueInLevels[17].GetComponent<RectTransform>().localScale = new Vector3(timerHoldingLevel17 + 0.3f, timerHoldingLevel17 + 0.3f, 1f);
 
             // Once the button is fully grown, stopGrowing stays set. After that, the next press of
             // ContinueLevel17 advances the stage, even if the hold has been released.
@@ -1212,6 +1209,9 @@ public class ManageFunctions : MonoBehaviour
                 timerHoldingLevel17 = 1.7f;
                 stopGrowing = true;
             }
+            // The button grows from 0.3 scale while it is held. The timer is clamped at 1.7 above,
+            // so the scale peaks at 2.0.
+            continueInLevels[17].GetComponent<RectTransform>().localScale = new Vector3(timerHoldingLevel17 + 0.3f, timerHoldingLevel17 + 0.3f, 1f);
         }
     }
 }
