@@ -47,11 +47,11 @@ public class Game
         switch (command)
         {
             case "press":
-                return Use(args, o => { Call(scene.down, o); Call(scene.up, o); Call(scene.click, o); });
+                return Use(command, args, o => { Call(scene.down, o); Call(scene.up, o); Call(scene.click, o); });
             case "hold":
-                return Use(args, o => Call(scene.down, o));
+                return Use(command, args, o => Call(scene.down, o));
             case "release":
-                return Use(args, o => { Call(scene.up, o); Call(scene.click, o); });
+                return Use(command, args, o => { Call(scene.up, o); Call(scene.click, o); });
             case "type":
             case "slide":
                 var o = args.Length == 2 ? GameScene.Find(args[0]) : null;
@@ -86,7 +86,7 @@ public class Game
                 Frames(1);
                 return null;
             case "touch":
-                if (numbers.Length != 1 || numbers[0] < 1)
+                if (numbers.Length != 1 || !(numbers[0] >= 1))
                 {
                     return "usage: touch N";
                 }
@@ -162,12 +162,12 @@ public class Game
 
     /// <summary>A finger on a control: nothing happens when it is not showing, is covered by the fade or
     /// can't be used.</summary>
-    string Use(string[] args, Action<GameObject> act)
+    string Use(string command, string[] args, Action<GameObject> act)
     {
         var o = args.Length == 1 ? GameScene.Find(args[0]) : null;
         if (o == null)
         {
-            return args.Length == 1 ? "there is no " + args[0] : "usage: NAME";
+            return args.Length == 1 ? "there is no " + args[0] : "usage: " + command + " NAME";
         }
         var button = o.GetComponent<Button>();
         var fade = GameScene.Find("blackTransaction");
