@@ -26,6 +26,7 @@ public class VisualInput : MonoBehaviour {
             if(touch.phase == TouchPhase.Began)
             {
                 lightCanvas.SetActive(true);
+                visualTouch.SetActive(true);
                 // The clone is parented to the light canvas but never moved or scaled. Position
                 // and scale changes apply to the original visualTouch.
                 cloneVisualTouch = Instantiate(visualTouch);
@@ -48,9 +49,10 @@ public class VisualInput : MonoBehaviour {
             }
             else if (touch.phase == TouchPhase.Ended)
             {
-                // The original is deactivated here and never reactivated in this script.
+                // The original is deactivated here until the next touch begins; the clone goes.
                 visualTouch.SetActive(false);
                 lightCanvas.SetActive(false);
+                Destroy(cloneVisualTouch);
                 visualTouchTransform.localScale = new Vector3(0f, 0f, 1f);
 
             }

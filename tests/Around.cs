@@ -134,6 +134,10 @@ public class Around : Player
         Do("lift");
         Assert.False(Shown("lightCanvas") || O("visualTouch").activeSelf);
         Assert.Equal(0f, highlight.localScale.x);
+        // The next touch shows the highlight again, and its one copy, the last one gone.
+        Do("touch 1");
+        Assert.True(Shown("visualTouch"));
+        Assert.True(Assert.Single(Engine.Objects, o => o.name == "visualTouch(Clone)").activeInHierarchy);
     }
 
     [Fact]

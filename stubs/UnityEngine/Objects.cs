@@ -33,6 +33,16 @@ namespace UnityEngine
             }
             return copy;
         }
+
+        /// <summary>Takes the object out of the scene and its parent at once, not at the frame's end.</summary>
+        public static void Destroy(Object obj)
+        {
+            if (obj is GameObject gameObject)
+            {
+                gameObject.transform.SetParent(null, false);
+                Engine.objects.Remove(gameObject);
+            }
+        }
     }
 
     public class GameObject : Object
