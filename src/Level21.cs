@@ -22,7 +22,7 @@ public class Level21 : MonoBehaviour {
                 Handheld.Vibrate();
                 shakeUp = true;
             }
-            else if ((shakeUp == true) && (vibration == true))
+            else if (shakeUp == true)
             {
                 transform.Translate(-10, -10, 0);
                 Handheld.Vibrate();

@@ -216,6 +216,7 @@ public class ManageFunctions : MonoBehaviour
         {
             level = 0;
             PlayerPrefs.SetInt("level", 0);
+            PlayerPrefs.Save();
             resetProgress.GetComponentInChildren<Text>().text = "Close your app.";
         }
     }
@@ -431,7 +432,7 @@ public class ManageFunctions : MonoBehaviour
             PlayerPrefs.SetInt("level", 10);
             PlayerPrefs.Save();
             continueInLevels[9].GetComponent<Button>().interactable = false;
-            inputFieldLevel7.interactable = false;
+            inputFieldLevel9.GetComponent<InputField>().interactable = false;
             blackTransaction.GetComponent<Animation>().Play();
             StartCoroutine(Disappear());
         }
