@@ -5,8 +5,7 @@ public class Level10 : MonoBehaviour {
     private bool swiping;
     public Swipe swipeControls;
     public Image whiteAndBlack;
-    RectTransform wB;
-    Vector3 whiteBlack;
+    Vector3 whiteAndBlackPosition;
     public Button buttonLevel10;
     public int interact = 0;
 
@@ -14,8 +13,7 @@ public class Level10 : MonoBehaviour {
 
     // Use this for initialization
     public void Start () {
-        RectTransform wB = whiteAndBlack.GetComponent<RectTransform>();
-        whiteBlack = wB.anchoredPosition;
+        whiteAndBlackPosition = whiteAndBlack.GetComponent<RectTransform>().anchoredPosition;
     }
 
     // Update is called once per frame
@@ -24,10 +22,10 @@ public class Level10 : MonoBehaviour {
             swiping = true; }
         // The panel slides 5 units per frame while y is still at or above 0, so it stops just
         // below 0. Starting at y = 12 it goes 12, 7, 2, -3, then stops.
-        if ((swiping == true) && (whiteBlack.y >= 0f)) {
-            whiteBlack += new Vector3(0, -5, 0);
-            whiteAndBlack.GetComponent<RectTransform>().anchoredPosition = whiteBlack; }
-        else if (whiteBlack.y <= 0f) {
+        if ((swiping == true) && (whiteAndBlackPosition.y >= 0f)) {
+            whiteAndBlackPosition += new Vector3(0, -5, 0);
+            whiteAndBlack.GetComponent<RectTransform>().anchoredPosition = whiteAndBlackPosition; }
+        else if (whiteAndBlackPosition.y <= 0f) {
             swiping = false;
             musicButton.interactable = false;
             hintButton.interactable = false;

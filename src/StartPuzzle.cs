@@ -9,20 +9,17 @@ public class StartPuzzle : MonoBehaviour
 
     private bool dropping = false;
     public Button startButton;
-    private Vector3 positionObj;
+    private Vector3 startButtonPosition;
     Vector3 accelerationDir;
-    RectTransform sB;
     void Start()
     {
-        // This local variable hides the sB field, so the field is never assigned.
-        RectTransform sB = startButton.GetComponent<RectTransform>();
-        positionObj = sB.anchoredPosition;
+        startButtonPosition = startButton.GetComponent<RectTransform>().anchoredPosition;
 
     }
     void FixedUpdate()
     {
         accelerationDir = Input.acceleration;
-        Debug.Log(positionObj);
+        Debug.Log(startButtonPosition);
         // sqrMagnitude 5 is about 2.24 g of acceleration. Once triggered, dropping stays true.
         if (accelerationDir.sqrMagnitude >= 5)
         {
@@ -30,11 +27,11 @@ public class StartPuzzle : MonoBehaviour
         }
         // Moves down 5 units per physics step until y is no longer above 1, so it may stop
         // slightly below 1.
-        if (dropping == true && positionObj.y > 1)
+        if (dropping == true && startButtonPosition.y > 1)
         {
-            positionObj += new Vector3(0, -5, 0);
-            startButton.GetComponent<RectTransform>().anchoredPosition = positionObj;
-            Debug.Log(positionObj.y);
+            startButtonPosition += new Vector3(0, -5, 0);
+            startButton.GetComponent<RectTransform>().anchoredPosition = startButtonPosition;
+            Debug.Log(startButtonPosition.y);
         }
     }
 
