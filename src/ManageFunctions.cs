@@ -61,8 +61,8 @@ public class ManageFunctions : MonoBehaviour
     public InputField inputFieldLevel16;
     string inputLevel16;
 
-    bool antiBug = false;
-    bool antiBug2 = false;
+    bool level15Solved = false;
+    bool level6Solved = false;
 
     bool clickLevel17 = false;
     float timerHoldingLevel17 = 0f;
@@ -393,12 +393,12 @@ public class ManageFunctions : MonoBehaviour
     public void ContinueLevel7()
     {
         GetComponent<AudioSource>().Play();
-        string input1 = inputFieldLevel7.text;
-        Debug.Log(input1);
+        string input = inputFieldLevel7.text;
+        Debug.Log(input);
 
         // Contains is used, so any text that includes the word passes, and the match is
         // case-sensitive. Stage 9 below requires an exact Equals match instead.
-        if (level == 7 && input1.Contains("Continue"))
+        if (level == 7 && input.Contains("Continue"))
         {
             PlayerPrefs.SetInt("level", 8);
             PlayerPrefs.Save();
@@ -425,9 +425,9 @@ public class ManageFunctions : MonoBehaviour
     public void ContinueLevel9()
     {
         GetComponent<AudioSource>().Play();
-        string input1 = inputFieldLevel9.GetComponent<InputField>().text;
+        string input = inputFieldLevel9.GetComponent<InputField>().text;
 
-        if (level == 9 && input1.Equals("Continue"))
+        if (level == 9 && input.Equals("Continue"))
         {
             PlayerPrefs.SetInt("level", 10);
             PlayerPrefs.Save();
@@ -441,11 +441,11 @@ public class ManageFunctions : MonoBehaviour
     public void CreditsLevel9()
     {
         GetComponent<AudioSource>().Play();
-        string input1 = creditsLevel9.GetComponent<InputField>().text;
+        string input = creditsLevel9.GetComponent<InputField>().text;
 
         // Whichever text is entered, the stage 9 input field is shown. Only the exact expected
         // text also enables it for typing.
-        if (input1.Equals("Crdits"))
+        if (input.Equals("Crdits"))
         {
             inputFieldLevel9.GetComponent<InputField>().enabled = true;
             inputFieldLevel9.SetActive(true);
@@ -563,11 +563,11 @@ public class ManageFunctions : MonoBehaviour
     public void ContinueLevel16()
     {
         GetComponent<AudioSource>().Play();
-        string input1 = inputFieldLevel16.text;
-        Debug.Log(input1);
+        string input = inputFieldLevel16.text;
+        Debug.Log(input);
         Debug.Log(level);
 
-        if (level == 16 && input1.Equals("Eunitnoc"))
+        if (level == 16 && input.Equals("Eunitnoc"))
         {
             GetComponent<AudioSource>().Play();
             PlayerPrefs.SetInt("level", 17);
@@ -771,10 +771,10 @@ public class ManageFunctions : MonoBehaviour
     public void ContinueLevel19()
     {
         GetComponent<AudioSource>().Play();
-        string input1 = inputFieldLevel19.text;
-        Debug.Log(input1);
+        string input = inputFieldLevel19.text;
+        Debug.Log(input);
 
-        if (level == 19 && input1 == "3151420914215")
+        if (level == 19 && input == "3151420914215")
         {
             PlayerPrefs.SetInt("level", 20);
             PlayerPrefs.Save();
@@ -1139,14 +1139,14 @@ public class ManageFunctions : MonoBehaviour
             {
                 Application.Quit();
             }
-            else if(level == 15 && antiBug == false)
+            else if(level == 15 && level15Solved == false)
             {
                 PlayerPrefs.SetInt("level", 16);
                 PlayerPrefs.Save();
                 continueInLevels[15].GetComponent<Button>().interactable = false;
                 blackTransaction.GetComponent<Animation>().Play();
                 StartCoroutine(Disappear());
-                antiBug = true;
+                level15Solved = true;
             }
         }
 
@@ -1166,9 +1166,9 @@ public class ManageFunctions : MonoBehaviour
         }
 
         // Update runs every frame, and level only changes after Disappear's one-second wait.
-        // antiBug2 makes sure the save and the coroutine start only once, rather than once per
-        // frame during that second.
-        if (level == 6 && timerLevel6 >= 5f && antiBug2 == false)
+        // level6Solved makes sure the save and the coroutine start only once, rather than once
+        // per frame during that second.
+        if (level == 6 && timerLevel6 >= 5f && level6Solved == false)
         {
 
             PlayerPrefs.SetInt("level", 7);
@@ -1176,7 +1176,7 @@ public class ManageFunctions : MonoBehaviour
             continueInLevels[6].GetComponent<Button>().interactable = false;
             blackTransaction.GetComponent<Animation>().Play();
             StartCoroutine(Disappear());
-            antiBug2 = true;
+            level6Solved = true;
         }
 
         // The timer only runs while stage 11 is current and level11Time is set. Disappear clears
