@@ -497,7 +497,7 @@ public class ManageFunctions : MonoBehaviour
 
     public void FakeButton()
     {
-        failSound.GetComponent<AudioSource>().Play();
+        failSound.Play();
         if (level12Tries <= 3)
         {
             fakeButtonLevel12.GetComponent<Animation>().Play("fakebuttonanim1");

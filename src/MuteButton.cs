@@ -51,7 +51,7 @@ public class MuteButton : MonoBehaviour {
         sliderMusic.GetComponent<Slider>().value = PlayerPrefs.GetFloat("sliderValue", 0.5f);
         if (musicOn == 0)
         {
-            music.GetComponent<AudioSource>().volume = sliderMusic.GetComponent<Slider>().value;
+            music.volume = sliderMusic.GetComponent<Slider>().value;
         }
         // Level 10 keeps the background colour set in the scene; every other level starts on
         // opaque black.
@@ -136,7 +136,7 @@ public class MuteButton : MonoBehaviour {
         PlayerPrefs.SetFloat("sliderValue", sliderMusic.GetComponent<Slider>().value);
         if (musicOn == 0)
         {
-            music.GetComponent<AudioSource>().volume = sliderMusic.GetComponent<Slider>().value;
+            music.volume = sliderMusic.GetComponent<Slider>().value;
         }
     }
     private void Update()

@@ -81,95 +81,95 @@ public class PlayAd : MonoBehaviour
         // button never opens the dialog.
         if(ManageFunctions.level == 0)
         {
-            hintText.GetComponent<Text>().text = "Shake it.";
+            hintText.text = "Shake it.";
         }
         else if(ManageFunctions.level == 1)
         {
-            hintText.GetComponent<Text>().text = "Something is invisible.";
+            hintText.text = "Something is invisible.";
         }
         else if(ManageFunctions.level == 2)
         {
-            hintText.GetComponent<Text>().text = "Multi-touch.";
+            hintText.text = "Multi-touch.";
         }
         else if (ManageFunctions.level == 3)
         {
-            hintText.GetComponent<Text>().text = "Maybe turn on the light?";
+            hintText.text = "Maybe turn on the light?";
         }
         else if(ManageFunctions.level == 4)
         {
-            hintText.GetComponent<Text>().text = "Turn it upside down.";
+            hintText.text = "Turn it upside down.";
         }
         else if(ManageFunctions.level == 5)
         {
-            hintText.GetComponent<Text>().text = "At what level are you?";
+            hintText.text = "At what level are you?";
         }
         else if(ManageFunctions.level == 6)
         {
-            hintText.GetComponent<Text>().text = "Hold it.";
+            hintText.text = "Hold it.";
         }
         else if (ManageFunctions.level == 7)
         {
-            hintText.GetComponent<Text>().text = "There is an input field.";
+            hintText.text = "There is an input field.";
         }
         else if (ManageFunctions.level == 8)
         {
-            hintText.GetComponent<Text>().text = "Look carefully at the audio button.";
+            hintText.text = "Look carefully at the audio button.";
         }
         else if (ManageFunctions.level == 9)
         {
-            hintText.GetComponent<Text>().text = "From where you could get an \"e\"?";
+            hintText.text = "From where you could get an \"e\"?";
         }
         else if (ManageFunctions.level == 10)
         {
-            hintText.GetComponent<Text>().text = "There is something above. Swipe it down.";
+            hintText.text = "There is something above. Swipe it down.";
         }
         else if (ManageFunctions.level == 11)
         {
-            hintText.GetComponent<Text>().text = "Don't touch anything.";
+            hintText.text = "Don't touch anything.";
         }
         else if (ManageFunctions.level == 12)
         {
-            hintText.GetComponent<Text>().text = "Break it.";
+            hintText.text = "Break it.";
         }
         else if (ManageFunctions.level == 13)
         {
-            hintText.GetComponent<Text>().text = "If you hold on music button...";
+            hintText.text = "If you hold on music button...";
         }
         else if (ManageFunctions.level == 14)
         {
-            hintText.GetComponent<Text>().text = "Look in the credits.";
+            hintText.text = "Look in the credits.";
         }
         else if (ManageFunctions.level == 15)
         {
-            hintText.GetComponent<Text>().text = "Device's back.";
+            hintText.text = "Device's back.";
         }
         else if (ManageFunctions.level == 16)
         {
-            hintText.GetComponent<Text>().text = "Continue, in reverse.";
+            hintText.text = "Continue, in reverse.";
         }
         else if (ManageFunctions.level == 17)
         {
-            hintText.GetComponent<Text>().text = "Hold the white pixels.";
+            hintText.text = "Hold the white pixels.";
         }
         else if (ManageFunctions.level == 18)
         {
-            hintText.GetComponent<Text>().text = "Touch the words in order.";
+            hintText.text = "Touch the words in order.";
         }
         else if (ManageFunctions.level == 19)
         {
-            hintText.GetComponent<Text>().text = "To each letter corresponds a number.";
+            hintText.text = "To each letter corresponds a number.";
         }
         else if (ManageFunctions.level == 20)
         {
-            hintText.GetComponent<Text>().text = "The device shoud look at the ground.";
+            hintText.text = "The device shoud look at the ground.";
         }
         else if (ManageFunctions.level == 21)
         {
-            hintText.GetComponent<Text>().text = "X and Y are your device's position.";
+            hintText.text = "X and Y are your device's position.";
         }
         else if (ManageFunctions.level == 22)
         {
-            hintText.GetComponent<Text>().text = "Device should stay vertical.";
+            hintText.text = "Device should stay vertical.";
         }
     }
 }

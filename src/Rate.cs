@@ -25,8 +25,7 @@ public class Rate : MonoBehaviour
         Application.OpenURL(Android_Rate_URL);
         // GetComponentInChildren returns the first Text found, which also searches this object
         // itself.
-        Text text = GetComponentInChildren<Text>();
-        text.text = "Thank you!";
+        GetComponentInChildren<Text>().text = "Thank you!";
     }
 
     /// <summary>
@@ -35,8 +34,7 @@ public class Rate : MonoBehaviour
     public void RemindMeLater()
     {
         GetComponent<AudioSource>().Play();
-        Text text = GetComponentInChildren<Text>();
-        text.text = "You should know by now...";
+        GetComponentInChildren<Text>().text = "You should know by now...";
     }
 
     public void RateContinue()
